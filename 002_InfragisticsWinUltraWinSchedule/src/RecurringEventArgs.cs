@@ -535,6 +535,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.CalendarInfo.Appointments.RemoveHelper( appointment, false );
 
             this.InternalRemove( appointment );            
+            this.m_cachedVarianceIndices.Clear( );
 		}
 		#endregion // Remove
 
