@@ -104,7 +104,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		public bool ContainsInstance( Appointment appointment )
 		{
-			return this.IndexOf( appointment ) >= 0;
+			return this.Contains( appointment );
 		}
 
 		internal void UpdateOptimizationCaches( Appointment appointment )
