@@ -120,15 +120,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CancelingTheDragPutsTheAppointmentsBackWithTheirOwner( )
+		public void CancelingTheDragPutsTheAppointmentsBackWithTheirOwnerAndTakesAwayTheCopies( )
 		{
 			View view = new View( );
 			view.AppointmentsDragging += delegate( object sender, AppointmentsDraggingEventArgs e ) { e.Cancel = e.Phase == AppointmentDragPhase.Ending; };
 
-			view.Drag( view.Meeting, Today.AddHours( 5 ), view.Bob );
+			view.Press( view.Meeting.StartDateTime, view.Ann );
+			view.Ctrl( true );
+			view.MoveTo( Today.AddHours( 5 ), view.Bob );
+			view.Release( Today.AddHours( 5 ), view.Bob );
 
 			AssertAt( view.Meeting, 1, view.Ann );
 			Assert.Empty( view.Drops );
+			Assert.Equal( new object[] { view.Meeting }, view.CalendarInfo.Appointments.All );
 		}
 
 		[Fact]

@@ -174,6 +174,9 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                 foreach (AppointmentDescriptor descriptor in this.appointments)
                     descriptor.Revert(this.initialOwner, revertOwner);
 
+                // the copies that holding Control added go too
+                this.AddRemoveCopiedAppointments(false);
+
                 // Since we don't always end up firing the Modified
                 // event on the appointment (e.g. if the appointment is
                 // not moved) then we need to update the optimization cache
