@@ -574,8 +574,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					// appointment from the calendar.
 					// 
 					UltraCalendarInfo ci       = this.CalendarInfo;
-					AppointmentsDataBinding d1 = null != ci ? ci.DataBindingsForAppointments : null;
-					bool syncingWithDataSource = null != d1 && ( d1.IsSynchronizingWithDataSource || d1.IsInOnBindingListChanged );
+					AppointmentsDataBinding dataBinding = null != ci ? ci.DataBindingsForAppointments : null;
+					bool syncingWithDataSource = null != dataBinding && ( dataBinding.IsSynchronizingWithDataSource || dataBinding.IsInOnBindingListChanged );
 					if ( !syncingWithDataSource )
 					{
                         ci.Appointments.Remove( item );
@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				// 
 				if ( this.m_cachedVarianceIndices.ContainsKey( originalStartDate ) )
 				{
-					int index = (int)this.m_cachedVarianceIndices[ originalStartDate ];
+					int index = this.m_cachedVarianceIndices[ originalStartDate ];
 					return this.List[ index ] as Appointment;
 				}
 				else
