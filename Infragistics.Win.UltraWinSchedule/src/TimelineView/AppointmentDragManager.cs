@@ -60,8 +60,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
                 if (null == this.copiedAppointments)
                 {
-                    if (null == this.copiedAppointments)
-                        this.copiedAppointments = new ReadOnlyAppointmentsCollection();
+                    this.copiedAppointments = new ReadOnlyAppointmentsCollection();
 
                     foreach (Appointment appt in this.readOnlyAppointmentsCollection)
                     {
@@ -208,8 +207,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
 
             this.copiedAppointments = null;
 
-            ControlUIElementBase uiElem = this.control.UIElement as ControlUIElementBase;
-            uiElem.TerminateCapture();
+            this.control.UIElement.TerminateCapture();
 
             if (moved)
             {
@@ -400,13 +398,13 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                                 // of their time shifted
                                 if (appointment.AllDayEvent && res < TimeScaleResolution.TwentyFourHours)
                                 {
-                                    DateTime orignalStart = this.appointments[i].InitialStart.Date;
+                                    DateTime originalStart = this.appointments[i].InitialStart.Date;
 
                                     duration = this.appointments[i].InitialEnd.Subtract(this.appointments[i].InitialStart);
 
                                     DateTime newDateOnlyTime = newDateTime.Date;
 
-                                    int offset = (int)newDateOnlyTime.Subtract(orignalStart).TotalDays;
+                                    int offset = (int)newDateOnlyTime.Subtract(originalStart).TotalDays;
 
                                     newStart = this.appointments[i].InitialStart.AddDays(offset);
                                     newEnd = newStart.Add(duration);
@@ -516,9 +514,7 @@ namespace Infragistics.Win.UltraWinSchedule.TimelineView
                     }
                 }
 
-                Appointment[] data = newAppointments.ToArray();
-
-                info.Appointments.AddRange(data);
+                info.Appointments.AddRange(newAppointments.ToArray());
             }
             else
             {
